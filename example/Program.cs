@@ -6,7 +6,7 @@ using UnityEngine;
 public static class Program
 {
 	public const float step = 1 / 64f;
-	public static readonly string[] coinPacks = { "100cadecoins", "300cadecoins", "1000cadecoins", "3000cadecoins", "10000cadecoins" };
+	static readonly string[] coinPacks = { "100cadecoins", "300cadecoins", "1000cadecoins", "3000cadecoins", "10000cadecoins" };
 
 	static T Add<T>(string name, GameObject parent = null) where T : Component, new()
 	{

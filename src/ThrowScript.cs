@@ -234,6 +234,7 @@ public class ThrowScript : MonoBehaviour
 		SendMessageUpwards("addToScore",painInt);
 		winPanel.IsVisible = true;
 		winPanel.Opacity += 0.5F*Time.deltaTime;
+		winPanel.SendMessage ("panelOn");
 		
 		chartboost.SendMessage("ShowChartboostAd");
 	}
