@@ -69,7 +69,7 @@ public class ThrowScript : MonoBehaviour
 		
 		velocity = fallGuyRoot.rigidbody.velocity;
 		
-		if ( velocity.y <= 0 && velocity.x <= 0 && velocity.z <= 0 && hasStarted == true )
+		if ( velocity.magnitude <= 0 && hasStarted == true && !hasFailed )
 		{
 			endTimer -= Time.deltaTime;
 			

@@ -97,6 +97,7 @@ public class smack : MonoBehaviour
 			{
 				painManager.SendMessage ("is_LegR");
 				ThrowScript.addPain(col.relativeVelocity.magnitude);
+				breakSound();
 			}
 			
 			if ( is_ThigeL )

@@ -138,7 +138,10 @@ public class StageTests
 		Program.Enter("Exit", head);
 		Program.Run(1);
 		Assert.False(thrower.goalReached);
+		thrower.fallGuyRoot.rigidbody.velocity = new Vector3(0, 0, 0);
+		Program.Run(5.5f);
 		Assert.False(thrower.winPanel.IsVisible);
+		Assert.Equal(1, ChartboostAdsAsked());
 	}
 
 	[Fact]
@@ -147,6 +150,7 @@ public class StageTests
 		stageManager stage = GameObject.Find("Stage").GetComponent<stageManager>();
 		int score = stageManager.score;
 		Launch();
+		thrower.fallGuyRoot.rigidbody.velocity = new Vector3(0, -2, -40);
 		Assert.True(stage.throwStarted);
 		Program.Run(2.75f);
 		Assert.False(thrower.skipBtn.IsVisible);
