@@ -83,9 +83,7 @@ public class ThrowScript : MonoBehaviour
 		
 		if (Input.GetKey(KeyCode.N))
 		{
-			int nextLevel = Application.loadedLevel;
-			nextLevel++;
-			Application.LoadLevel(nextLevel);
+			Application.LoadLevel(Application.loadedLevel + 1);
 		}
 		
 		if ( !heightStop )
